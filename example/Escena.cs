@@ -88,7 +88,6 @@ public class Escena
         luchador.nombreLuchador = nombre;
         luchador.jugador = tipo;
         ColisionPuño puño = new GameObject("Puño " + nombre).AddComponent<ColisionPuño>();
-        puño.nombrePuño = puño.gameObject.name;
         puño.propietario = luchador;
         puño.daño = 10;
         controladores[luchador] = new Controlador(objeto.AddComponent<Animator>(), puño, proyectil);
@@ -99,7 +98,7 @@ public class Escena
 
     public bool bannerAnimando => !float.IsNaN(inicioBanner);
 
-    IEnumerable<Hadoken> Proyectiles() => Motor.Objetos().Select(o => o.GetComponent<Hadoken>()).Where(h => h != null);
+    public IEnumerable<Hadoken> Proyectiles() => Motor.Objetos().Select(o => o.GetComponent<Hadoken>()).Where(h => h != null);
 
     /// <summary>El paso del motor tras los Update: animador, física y banner.</summary>
     public void Paso()
