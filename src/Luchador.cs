@@ -91,10 +91,6 @@ public class Luchador : MonoBehaviour
         {
             animator.SetBool("Defensa", true);
         }
-        else
-        {
-            animator.SetBool("Defensa", false);
-        }
 
         //Ataque puñetazo
         if (Input.GetKeyDown(KeyCode.P))

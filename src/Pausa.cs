@@ -36,12 +36,9 @@ public class Pausa : MonoBehaviour
         }
 
     }
-    /// <summary>
-    /// This hides the menu and restores time but leaves activo as it is, so the next Escape press
-    /// may not open the menu.
-    /// </summary>
     public void PauseGame()
     {
+        activo = false;
         canvas.enabled = false;
         Time.timeScale = 1;
     }

@@ -262,4 +262,30 @@ public class LuchaTests
         Assert.False(fuente.loop);
         Assert.Equal(0, fuente.time);
     }
+
+    [Fact]
+    public void TrasElBotonDeVolverUnEscapePausaOtraVez()
+    {
+        Escena escena = Pelear();
+        Jugar("Escape");
+        Jugar("PauseGame");
+        Jugar("Escape");
+        Assert.True(escena.pausa.GetComponent<Canvas>().enabled);
+        int reloj = escena.lucha.tiempoRonda;
+        Jugar("", 15);
+        Assert.Equal(reloj, escena.lucha.tiempoRonda);
+    }
+
+    [Fact]
+    public void AMientrasElOponenteAtacaDefiendeYElGolpeQuitaUnVeintePorCiento()
+    {
+        Escena escena = Pelear();
+        escena.jugador2.transform.position = new Vector3(2, 0, 0);
+        escena.jugador2.GetComponent<Animator>().SetTrigger("Puñetazo");
+        Jugar("A", 2);
+        Assert.Equal(ATACAR, escena.jugador2.estadoActual);
+        Assert.True(escena.jugador1.GetComponent<Animator>().GetBool("Defensa"));
+        escena.jugador1.dañar(10);
+        Assert.Equal(98, escena.jugador1.vida);
+    }
 }
