@@ -9,9 +9,9 @@ public class Comportamiento_Hadoken : ComportamientoBaseLuchador
     {
         base.OnStateEnter(animator, stateInfo, layerIndex);
         // The projectile starts at the thrower's x but at a fixed height of 1 and depth of -4,
-        // with no rotation.
+        // turned toward the opponent.
         float x = luchador.transform.position.x;
-        GameObject objetoEntidad = Instantiate(hadokin, new Vector3(x, 1.0f, -4), Quaternion.Euler(0, 0, 0));
+        GameObject objetoEntidad = Instantiate(hadokin, new Vector3(x, 1.0f, -4), Quaternion.Euler(0, x < luchador.oponente.transform.position.x ? 0 : 180, 0));
         Hadoken entidadHadoken = objetoEntidad.GetComponent<Hadoken>();
         // Setting the thrower lets Hadoken skip hits on the fighter who launched it.
         entidadHadoken.lanzador = luchador;

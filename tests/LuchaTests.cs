@@ -104,6 +104,9 @@ public class LuchaTests
         Assert.Equal(100, escena.jugador1.vida);
         Jugar("", 10);
         Assert.Equal(80, escena.jugador2.vida);
+        escena.jugador2.GetComponent<Animator>().SetTrigger("Hadoken");
+        Jugar("", 12);
+        Assert.Equal(80, escena.jugador1.vida);
 
         escena.jugador2.transform.position = new Vector3(50, 0, 0);
         Jugar("H");

@@ -87,8 +87,8 @@ namespace UnityEngine
     {
         public Vector3 velocity;
 
-        // One physics step of 0.02 s on a body of mass 1.
-        public void AddRelativeForce(Vector3 force) => velocity += force * 0.02f;
+        // One physics step of 0.02 s on a body of mass 1, the force turned as the body is.
+        public void AddRelativeForce(Vector3 force) => velocity += transform.rotation * force * 0.02f;
     }
 
     public class Collider : Component { }

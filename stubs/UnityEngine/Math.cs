@@ -18,6 +18,13 @@ namespace UnityEngine
     {
         public Vector3 eulerAngles;
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
+
+        // Turns about the y axis alone, the only turn that the game makes.
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            double a = q.eulerAngles.y * System.Math.PI / 180, cos = System.Math.Cos(a), sin = System.Math.Sin(a);
+            return new Vector3((float)(v.x * cos + v.z * sin), v.y, (float)(v.z * cos - v.x * sin));
+        }
     }
 
     public static class Mathf
