@@ -10,7 +10,7 @@ public class ColisionPuño : MonoBehaviour
     {
         // Damage applies only while the owner is in the ATACAR state, and never to the owner
         // itself.
-        Luchador luchador = (Luchador)other.gameObject.GetComponent<Luchador>();
+        Luchador luchador = other.gameObject.GetComponent<Luchador>();
         if (propietario.atacando && luchador != null && luchador != propietario)
         {
             luchador.dañar(daño);

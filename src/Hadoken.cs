@@ -29,7 +29,7 @@ public class Hadoken : MonoBehaviour
 
     void OnCollisionEnter(Collision col)
     {
-        Luchador luchador = (Luchador)col.gameObject.GetComponent<Luchador>();
+        Luchador luchador = col.gameObject.GetComponent<Luchador>();
         //Si se ha producido la colisión contra un objeto de tipo personaje y no es el lanzador (evitar el efecto bola de nieve)
         if (luchador != null && luchador != lanzador)
         {
